@@ -113,12 +113,11 @@ public class cutawayCore : MonoBehaviour
         {
             core.transform.RotateAround(m_Center, Vector3.left, rotationAmount * -1 * Time.deltaTime);
             tensiontool.transform.RotateAround(m_tensionCenter, Vector3.left, rotationAmount * -1 * Time.deltaTime);
+            Debug.Log("Removed all Tension. Rotated: -" + rotationAmount);
             atStartRotation = true;
             rotationAmount = 0;
             tensionApplied = false;
             heavyTensionApplied = false;
-            // rotationAmount is already zero here, so this always logs "-0".
-            Debug.Log("Removed all Tension. Rotated: -" + rotationAmount);
         }
     }
 

@@ -6,7 +6,7 @@ public class resetButton : MonoBehaviour
 {
     public Button yourButton;
 
-    void start()
+    void Start()
     {
         Button ResetBtn = yourButton.GetComponent<Button>();
         ResetBtn.onClick.AddListener(TaskOnClick);

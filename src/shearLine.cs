@@ -155,7 +155,7 @@ public class shearLine : MonoBehaviour
                         }
                         else if (CheckSerratedPin())
                         {
-                            if(!cutawayCore.serratedpin)
+                            if(!serratedPin.hasSet)
                             {
                                 cutawayCore.setSerratedPin();
                             }

@@ -75,7 +75,7 @@ public class tensionSlider : MonoBehaviour
                 else if (shearLine.CheckSerratedPin())
                 {
                     Debug.Log("Next binding is the serrated pin");
-                    if(!cutawayCore.serratedpin)
+                    if(!serratedPin.hasSet)
                     {
                         cutawayCore.setSerratedPin();
                     }

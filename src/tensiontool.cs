@@ -154,6 +154,8 @@ public class tensiontool : MonoBehaviour
 
     public static void resetTensionTool()
     {
+        tensionSlider.wasTension = false;
+        tensionSlider.currentTension = 0;
     }
 
 
