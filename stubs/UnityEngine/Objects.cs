@@ -33,8 +33,6 @@ namespace UnityEngine
 
         internal IEnumerable<T> GetComponents<T>() => components.OfType<T>();
 
-        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-
         public Component AddComponent(Type type)
         {
             var component = (Component)Activator.CreateInstance(type);
@@ -54,8 +52,8 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public override string name => gameObject.name;
+        public string tag => gameObject.tag;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
