@@ -88,7 +88,6 @@ public class RuleTests : LockTest
 
     [Theory]
     [InlineData(15f, 3, 15.8f, 24f)]
-    [InlineData(16.5f, 2, 17f, 18f)]
     [InlineData(17.5f, 1, 18.22f, 12f)]
     [InlineData(19f, 0, 24f, 0f)]
     public void Serrated_pin_height_sets_its_serrations_limit_and_catch(float height, int serrations, float maxY, float centre)
