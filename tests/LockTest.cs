@@ -31,7 +31,12 @@ public abstract class LockTest : IDisposable
         host = new Host();
     }
 
-    public void Dispose() => Console.SetOut(console);
+    /// <summary>The scene's objects are put out of play, so the next test's first frame does not update them.</summary>
+    public void Dispose()
+    {
+        foreach (GameObject o in Engine.Objects) o.SetActive(false);
+        Console.SetOut(console);
+    }
 
     protected string Log => log.ToString();
 
