@@ -17,7 +17,7 @@ public static class LockScene
         tool.GetComponent<tensiontool>().m_tensiontool = tool;
         Make("tensionCollider", 0, 15, 0, typeof(BoxCollider));
         var pick = Make("hookpick", -10, 5, 0, typeof(pickMovement), typeof(Rigidbody), typeof(BoxCollider));
-        Make("pickPivot", -10, 5, 0).transform.parent = pick.transform;
+        Make("pickPivot", -14, 5, 0).transform.parent = pick.transform;
         Make("ghostPick", -10, 5, 2, typeof(ghostPickMovement), typeof(Rigidbody), typeof(BoxCollider));
         Make("bibleCap", 6, 30, 0, typeof(bibleCap), typeof(Rigidbody), typeof(BoxCollider));
         Make("bodyBottom", 6, 0, 0, typeof(bodyBottom), typeof(BoxCollider));

@@ -89,9 +89,7 @@ public class cutawayCore : MonoBehaviour
         {
             core.transform.RotateAround(m_Center, Vector3.left, normalTension * -1 * Time.deltaTime);
             tensiontool.transform.RotateAround(m_tensionCenter, Vector3.left, normalTension * -1 * Time.deltaTime);
-            // Assigns rather than subtracts, so pin-set rotation already counted is dropped: 400 +
-            // 75 becomes 200.
-            rotationAmount = normalTension;
+            rotationAmount = rotationAmount - normalTension;
             heavyTensionApplied = false;
             Debug.Log("Removing Heavy Tension. Rotated: -" + rotationAmount);
         }

@@ -76,6 +76,7 @@ public class lockBody : MonoBehaviour
 
     public static void ResetLock()
     {
+        pickMovement.pickMoved = 0;
         shearLine.randomBinding = false;
         cutawayCore.ResetLockRotation();
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);

@@ -87,7 +87,7 @@ public class pickMovement : MonoBehaviour
             curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
             curPosition.z = gameObject.transform.position.z;
             rb.MovePosition(curPosition);
-            rb.centerOfMass = pivTransform.transform.position;
+            rb.centerOfMass = pivTransform.localPosition;
             
             
             isPickMoving = false;

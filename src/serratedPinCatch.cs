@@ -16,7 +16,7 @@ public class serratedPinCatch : MonoBehaviour
 
     public void OnTriggerEnter(Collider other)
     {
-        if (shearLine.pins[0].Contains("serrated"))
+        if (shearLine.pins.Count > 0 && shearLine.pins[0].Contains("serrated"))
         {
             GameObject serratedPin = GameObject.Find(shearLine.pins[0]);
             BoxCollider serratedPinCollider = serratedPin.GetComponent<BoxCollider>();

@@ -85,7 +85,7 @@ public class shearLine : MonoBehaviour
     //checks if the next pin is a false set pin
     public static bool CheckFalseSet()
     {
-        if (pins[0].Contains("spool"))
+        if (pins.Count > 0 && pins[0].Contains("spool"))
         {
             return true;
         }
@@ -96,7 +96,7 @@ public class shearLine : MonoBehaviour
     //checks if the next pin is a serrated pin
     public static bool CheckSerratedPin()
     {
-        if(pins[0].Contains("serrated"))
+        if(pins.Count > 0 && pins[0].Contains("serrated"))
         {
             return true;
         }

@@ -56,6 +56,7 @@ public class tensiontool : MonoBehaviour
             if (rb.position.x < minToolX)
             {
                 canMoveXLeft = false;
+                canMoveXRight = true;
             }
             else
             {

@@ -55,14 +55,14 @@ public class JobTests : LockTest
         Assert.Equal("40", Find("tensionInput").GetComponent<InputField>().text);
         Assert.Contains("Adding Tension. Rotated: 200", Log);
         Assert.NotEqual(12, At("cutawayCore").y);
-        Do("slider tensionSlider 80");
-        Assert.Contains("Adding Heavy Tension after normal. Rotated: 400", Log);
+        Do("press hookpick", "trigger shearLine " + shearLine.pins[0], "slider tensionSlider 80");
+        Assert.Contains("Adding Heavy Tension after normal. Rotated: 475", Log);
         Assert.True(Find("keyPin1").GetComponent<Rigidbody>().isKinematic);
         Do("slider tensionSlider 40");
-        Assert.Contains("Removing Heavy Tension. Rotated: -200", Log);
+        Assert.Equal(275, cutawayCore.rotationAmount);
         Assert.False(Find("keyPin1").GetComponent<Rigidbody>().isKinematic);
         Do("slider tensionSlider 5");
-        Assert.Contains("Removed all Tension. Rotated: -200", Log);
+        Assert.Contains("Removed all Tension. Rotated: -275", Log);
         Assert.Contains("RandomBinding = false", Log);
         Assert.False(tensionSlider.wasTension);
         Assert.Equal(0, tensionSlider.currentTension);
@@ -89,7 +89,7 @@ public class JobTests : LockTest
         Do("press hookpick", "drag 310 360");
         Assert.Equal(1, pickMovement.pickMoved);
         Assert.Equal((-9f, 6f, 0f), (At("hookpick").x, At("hookpick").y, At("hookpick").z));
-        Assert.Equal(-10, Find("hookpick").GetComponent<Rigidbody>().centerOfMass.x);
+        Assert.Equal(-4, Find("hookpick").GetComponent<Rigidbody>().centerOfMass.x);
         Do("drag 300 500", "drag 300 520");
         Assert.Equal(20, At("hookpick").y);
         Do("release");
@@ -128,6 +128,8 @@ public class JobTests : LockTest
         Assert.True(Find("newButton").GetComponent<Button>().interactable);
         Assert.True(Find("keyPin1").GetComponent<Rigidbody>().isKinematic);
         Assert.NotEqual(0, At("keyPin1").z);
+        Do("slider tensionSlider 45");
+        Assert.DoesNotContain("Exception", Log);
     }
 
     [Fact]
@@ -146,9 +148,10 @@ public class JobTests : LockTest
     public void Restart_keeps_the_lock_and_binding_and_clears_tension()
     {
         InsertTool();
-        Do("slider tensionSlider 40");
+        Do("slider tensionSlider 40", "press hookpick");
         var lengths = lockBody.pinLengths;
-        Do("click restartButton");
+        Do("click restartButton", "trigger overset keyPin1");
+        Assert.Equal(0, overset.hasOverset);
         Assert.Contains("RandomBinding = false", Log);
         Assert.Same(lengths, lockBody.pinLengths);
         Assert.Equal(shearLine.originalPins, shearLine.pins);

@@ -73,12 +73,24 @@ namespace UnityEngine
         internal bool started;
     }
 
-    /// <summary>Positions are world positions; a parent links objects for Find, activity and children only.</summary>
+    /// <summary>Positions are world positions; children move with their parent, which neither turns nor scales them.</summary>
     public class Transform : Component
     {
         Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
-        public Vector3 position;
+        Vector3 worldPosition;
+
+        public Vector3 position
+        {
+            get => worldPosition;
+            set
+            {
+                foreach (Transform child in children) child.position += value - worldPosition;
+                worldPosition = value;
+            }
+        }
+
+        public Vector3 localPosition => parentTransform == null ? worldPosition : worldPosition - parentTransform.worldPosition;
         public Vector3 localScale = new Vector3(1, 1, 1);
 
         public Transform parent
