@@ -192,38 +192,33 @@ public class cutawayCore : MonoBehaviour
     {
         GameObject pin = GameObject.Find(shearLine.pins[0]);
         BoxCollider pinCollider = pin.GetComponent<BoxCollider>();
-        Rigidbody pinRB = pin.GetComponent<Rigidbody>();
 
         float yVector = serratedPinVectors[0].y;
         // Example: a contact at y 16.5 gives 2 serrations, collider centre y 18 and maxY 17.
         if (yVector < 15.83)
         {
-            Vector3 newCVector = new Vector3(pinCollider.center.x, 24, pinCollider.center.z);
-            pinCollider.center = newCVector;
+            pinCollider.center = new Vector3(pinCollider.center.x, 24, pinCollider.center.z);
             serrations = 3;
             serratedRotate = 3;
             serratedPin.maxY = 15.8f;
         }
         else if (yVector < 17.03 && yVector > 15.83)
         {
-            Vector3 newCVector = new Vector3(pinCollider.center.x, 18, pinCollider.center.z);
-            pinCollider.center = newCVector;
+            pinCollider.center = new Vector3(pinCollider.center.x, 18, pinCollider.center.z);
             serrations = 2;
             serratedRotate = 2;
             serratedPin.maxY = 17f;
         }
         else if (yVector < 18.25 && yVector > 17.03)
         {
-            Vector3 newCVector = new Vector3(pinCollider.center.x, 12, pinCollider.center.z);
-            pinCollider.center = newCVector;
+            pinCollider.center = new Vector3(pinCollider.center.x, 12, pinCollider.center.z);
             serrations = 1;
             serratedRotate = 1;
             serratedPin.maxY = 18.22f;
         }
         else if (yVector > 18.25)
         {
-            Vector3 newCVector = new Vector3(pinCollider.center.x, 0, pinCollider.center.z);
-            pinCollider.center = newCVector;
+            pinCollider.center = new Vector3(pinCollider.center.x, 0, pinCollider.center.z);
             serrations = 0;
         }
         // hasSet stops keyPin from recording further contacts until GenLock clears it.
@@ -241,21 +236,16 @@ public class cutawayCore : MonoBehaviour
         serratedPin.hasMoved = true;
         GameObject pin = GameObject.Find(shearLine.pins[0]);
         BoxCollider pinCollider = pin.GetComponent<BoxCollider>();
-        Rigidbody pinRB = pin.GetComponent<Rigidbody>();
-
-        float yVector = serratedPinVectors[0].y;
         Debug.Log("serratedRotate = " + serratedRotate);
         if (serrations == 2 && serratedRotate > 2)
         {
-            Vector3 newCVector = new Vector3(pinCollider.center.x, 18, pinCollider.center.z);
-            pinCollider.center = newCVector;
+            pinCollider.center = new Vector3(pinCollider.center.x, 18, pinCollider.center.z);
             serratedPin.maxY = 17f;
             serratedRotate -= 1;
         }
         else if (serrations == 1 && serratedRotate > 1)
         {
-            Vector3 newCVector = new Vector3(pinCollider.center.x, 12, pinCollider.center.z);
-            pinCollider.center = newCVector;
+            pinCollider.center = new Vector3(pinCollider.center.x, 12, pinCollider.center.z);
             serratedPin.maxY = 18.22f;
             serratedRotate -= 1;
         }

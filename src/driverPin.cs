@@ -18,9 +18,8 @@ public class driverPin : MonoBehaviour
     {
 
         rb = GetComponent<Rigidbody>();
-        var dim = GetComponent<CapsuleCollider>();
         // Captured once in Start; later size or position changes do not update it.
-        bounds = dim.bounds;
+        bounds = GetComponent<CapsuleCollider>().bounds;
 
         bibleCapRB = GameObject.Find("bibleCap").GetComponent<Rigidbody>();
     }

@@ -39,17 +39,14 @@ public class keyPin : MonoBehaviour
             driverPinRB = GameObject.Find("spoolPin" + pinNum).GetComponent<Rigidbody>();
         }
         
-        var dim = transform.localScale;
-        length = dim.z;
+        length = transform.localScale.z;
 
         canMove = true;
         startY = transform.position.y;
-        var meshC = GetComponent<MeshCollider>();
-        bounds = meshC.bounds;
+        bounds = GetComponent<MeshCollider>().bounds;
 
         // Throws if none of the three driver variants was found.
-        var dim1 = driverPinRB.GetComponent<CapsuleCollider>();
-        driverBounds = dim1.bounds;
+        driverBounds = driverPinRB.GetComponent<CapsuleCollider>().bounds;
 
         // extents.y / 2 is a quarter of the pin's height below its start position.
         minY = rb.transform.position.y - bounds.extents.y / 2;
@@ -59,11 +56,9 @@ public class keyPin : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        var meshC = GetComponent<MeshCollider>();
-        bounds = meshC.bounds;
+        bounds = GetComponent<MeshCollider>().bounds;
 
-        var dim1 = driverPinRB.GetComponent<CapsuleCollider>();
-        driverBounds = dim1.bounds;
+        driverBounds = driverPinRB.GetComponent<CapsuleCollider>().bounds;
 
         if (rb.transform.position.y > bibleCapRB.transform.position.y)
         {

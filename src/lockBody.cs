@@ -197,14 +197,12 @@ public class lockBody : MonoBehaviour
                     driverPins.Insert(0, "driverPin");
                 }
                 
-                int arrayloc = i - 1;
-                float pinLength = pinLengths[arrayloc];
                 keyP = GameObject.Find("keyPin" + i);
 
                 var heightScale = keyP.transform.localScale;
                 // Key pin height is set through the z scale, which keyPin reads back as its
                 // length.
-                heightScale.z = pinLength;
+                heightScale.z = pinLengths[i - 1];
                 keyP.transform.localScale = heightScale;
             }
         }
