@@ -193,30 +193,30 @@ public class cutawayCore : MonoBehaviour
         GameObject pin = GameObject.Find(shearLine.pins[0]);
         BoxCollider pinCollider = pin.GetComponent<BoxCollider>();
 
-        float yVector = serratedPinVectors[0].y;
+        float contactY = serratedPinVectors[0].y;
         // Example: a contact at y 16.5 gives 2 serrations, collider centre y 18 and maxY 17.
-        if (yVector < 15.83)
+        if (contactY < 15.83)
         {
             pinCollider.center = new Vector3(pinCollider.center.x, 24, pinCollider.center.z);
             serrations = 3;
             serratedRotate = 3;
             serratedPin.maxY = 15.8f;
         }
-        else if (yVector < 17.03 && yVector > 15.83)
+        else if (contactY < 17.03 && contactY > 15.83)
         {
             pinCollider.center = new Vector3(pinCollider.center.x, 18, pinCollider.center.z);
             serrations = 2;
             serratedRotate = 2;
             serratedPin.maxY = 17f;
         }
-        else if (yVector < 18.25 && yVector > 17.03)
+        else if (contactY < 18.25 && contactY > 17.03)
         {
             pinCollider.center = new Vector3(pinCollider.center.x, 12, pinCollider.center.z);
             serrations = 1;
             serratedRotate = 1;
             serratedPin.maxY = 18.22f;
         }
-        else if (yVector > 18.25)
+        else if (contactY > 18.25)
         {
             pinCollider.center = new Vector3(pinCollider.center.x, 0, pinCollider.center.z);
             serrations = 0;

@@ -18,9 +18,9 @@ public class dropdowns : MonoBehaviour
         mydropdown.onValueChanged.AddListener((value) => { selectvalue(mydropdown); }); // to update when a new value is selected
     }
 
-    void selectvalue(Dropdown gdropdown)
+    void selectvalue(Dropdown dropdown)
     {
-        ddValue = gdropdown.value;
+        ddValue = dropdown.value;
     }
 
     void Update()

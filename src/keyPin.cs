@@ -78,9 +78,9 @@ public class keyPin : MonoBehaviour
         // Only the first serrated contact after GenLock is recorded; hasSet blocks repeats.
         if (collision.gameObject.name.Contains("serrated") && (serratedPin.hasSet == false))
         {
-            GameObject pins = collision.gameObject;
-            Debug.Log("collison by " + pins.name + ". Vector = " + (pins.transform.position));
-            cutawayCore.serratedPinVectors.Add(pins.transform.position);
+            GameObject pin = collision.gameObject;
+            Debug.Log("collison by " + pin.name + ". Vector = " + pin.transform.position);
+            cutawayCore.serratedPinVectors.Add(pin.transform.position);
             cutawayCore.setSerratedPin();
         }
         if(collision.gameObject.name.Contains("spool")){

@@ -51,12 +51,12 @@ public class shearLine : MonoBehaviour
                 pins[randomIndex] = temp;
             }
 
-            string ogString = "";
+            string bindingOrder = "";
             for(int i =0; i < pins.Count; i++)
             {
-                ogString = ogString + pins[i] + ", ";
+                bindingOrder = bindingOrder + pins[i] + ", ";
             }
-            Debug.Log("Random binding is: " + ogString);
+            Debug.Log("Random binding is: " + bindingOrder);
 
 
             lowerTension = Random.Range(10,36);
@@ -128,12 +128,12 @@ public class shearLine : MonoBehaviour
                     {
                         pins.Remove(other.name);
                     }
-                    string tempList = "";
+                    string pinsLeft = "";
                     for (int i = 0; i < pins.Count; i++)
                     {
-                        tempList = tempList + ", " + pins[i];
+                        pinsLeft = pinsLeft + ", " + pins[i];
                     }
-                    Debug.Log("A pin was set. There are " + pins.Count + " pins left: " + tempList);
+                    Debug.Log("A pin was set. There are " + pins.Count + " pins left: " + pinsLeft);
                     other.attachedRigidbody.isKinematic = true;
                     other.transform.position = new Vector3(other.transform.position.x, other.transform.position.y, other.transform.position.z);
                     cutawayCore.PinSet();
