@@ -166,7 +166,7 @@ public class cutawayCore : MonoBehaviour
     {
         // Backs off 300 when more than 300 is counted, otherwise 100: 500 becomes 200, 250 becomes
         // 150.
-        if (rotationAmount > 300)
+        if (rotationAmount > falseSetTension)
         {
             core.transform.RotateAround(m_Center, Vector3.left, falseSetTension * -1 * Time.deltaTime);
             tensiontool.transform.RotateAround(m_tensionCenter, Vector3.left, falseSetTension * -1 * Time.deltaTime);
