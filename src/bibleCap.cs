@@ -1,4 +1,3 @@
-using System.Runtime;
 using UnityEngine;
 
 public class bibleCap : MonoBehaviour
